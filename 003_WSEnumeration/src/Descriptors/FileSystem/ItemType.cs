@@ -1,0 +1,4 @@
+namespace WSEnumeration.Descriptors.FileSystem
+{
+    public enum ItemType { Dir, File }
+}

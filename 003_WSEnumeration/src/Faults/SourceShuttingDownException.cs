@@ -1,0 +1,14 @@
+/*
+ * A plain Exception with no SOAP fault code, message or inner exception.
+ */
+using System;
+
+namespace WSEnumeration.Faults
+{
+	public class SourceShuttingDownException : Exception
+	{
+		public SourceShuttingDownException()
+		{
+		}
+	}
+}
