@@ -3,6 +3,8 @@ using System.ServiceModel;
 using WSEnumeration;
 using WSEnumeration.DataContract;
 using System.Transactions;
+using EnumerateResponse = WSEnumeration.EnumerateResponse;
+using PullResponse = WSEnumeration.PullResponse;
         
 namespace ClientApplication
 {
@@ -37,6 +39,7 @@ namespace ClientApplication
                                 // stays null and this line throws a NullReferenceException that
                                 // the outer catch reports, ending the loop.
                                 PullResponse pullResponse = proxy.Pull(new PullRequest(new Pull { EnumerationContext = response.Response.EnumerationContext, MaxElements = 5 }));
+                                Util.ShowMe(pullResponse);
                             }
                             catch (FaultException e)
                             {
@@ -48,6 +51,7 @@ namespace ClientApplication
                                 if (i == 0)
                                     response2 = proxy.Enumerate(new EnumerateRequest { ResourceUri = "s2", Enumerate = new Enumerate { Expires = "2M" } });
                                 PullResponse pullResponse = proxy.Pull(new PullRequest(new Pull { EnumerationContext = response2.Response.EnumerationContext, MaxElements = 2 }));
+                                Util.ShowMe(pullResponse);
                             }
                             catch (FaultException e)
                             {

@@ -29,4 +29,48 @@ namespace WSEnumeration
         [XmlSerializerFormat]
         EnumerateResponse Enumerate(EnumerateRequest request);
     }
+    [ServiceContract(Namespace = "http://schemas.xmlsoap.org/ws/2004/09/enumeration")]
+    public interface IWSEnumerationOperation
+    {
+        [OperationContract(
+            ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/PullResponse",
+            Action = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/Pull"
+        )]
+        [TransactionFlow(TransactionFlowOption.Allowed)]
+        [XmlSerializerFormat]
+        PullResponse Pull(PullRequest request);
+
+        [OperationContract(
+            ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/RenewResponse",
+            Action = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/Renew"
+        )]
+        [TransactionFlow(TransactionFlowOption.Allowed)]
+        [XmlSerializerFormat]
+        RenewResponse Renew(RenewRequest request);
+
+        [OperationContract(
+            ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/GetStatusResponse",
+            Action = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/GetStatus"
+        )]
+        [TransactionFlow(TransactionFlowOption.Allowed)]
+        [XmlSerializerFormat]
+        GetStatusResponse GetStatus(GetStatusRequest request);
+
+        [OperationContract(
+            ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/ReleaseResponse",
+            Action = "http://schemas.xmlsoap.org/ws/2004/09/enumeration/Release"
+        )]
+        [TransactionFlow(TransactionFlowOption.Allowed)]
+        [XmlSerializerFormat]
+        ReleaseResponse Release(ReleaseRequest request);
+    }
+
+    /// <summary>
+    /// The whole enumeration protocol at one endpoint: the factory's Enumerate and the operations on
+    /// the contexts that it hands out.
+    /// </summary>
+    [ServiceContract(Namespace = "http://schemas.xmlsoap.org/ws/2004/09/enumeration")]
+    public interface IWSEnumeration : IWSEnumerationFactory, IWSEnumerationOperation
+    {
+    }
 }

@@ -16,4 +16,11 @@ namespace WSEnumeration.Adapters
     {
         event EventHandler<RequestEventArgs> Request;
     }
+
+    /// <summary>
+    /// The argument of IWSEnumerationLocalServiceIn's Request event.
+    /// </summary>
+    public class RequestEventArgs : EventArgs
+    {
+    }
 }

@@ -247,4 +247,59 @@ namespace WSEnumeration.DataContract
 			_expires = e.Expires;
 		}
 	}
+
+	/*
+	<xs:element name="Release" type="wsen:ReleaseRequestType" nillable="false"/>
+	<xs:complexType name="ReleaseRequestType">
+	 <xs:sequence>
+	  <xs:element name="EnumerationContext" type="wsen:EnumerationContextType"
+		minOccurs="0" maxOccurs="unbounded" nillable="false"/>
+	 </xs:sequence>
+	</xs:complexType>
+	 * */
+
+	[Serializable]
+	[System.Xml.Serialization.XmlRoot(ElementName = "Release",
+									  Namespace   = "http://schemas.xmlsoap.org/ws/2004/09/enumeration")]
+	[DataContract(Name      = Release.DataContractName,
+				  Namespace = Release.DataContractNamespace)]
+	public class Release
+	{
+		public const string DataContractName      = "Release";
+		public const string DataContractNamespace = "http://schemas.xmlsoap.org/ws/2004/09/enumeration";
+		/// <summary>
+		/// Release carries only the context that the source is to forget.
+		/// </summary>
+		private string      _ctx;
+
+		[DataMember(Order = 0)]
+		public string EnumerationContext
+		{
+			get { return _ctx; }
+			set { _ctx = value; }
+		}
+
+        public Release()
+		{
+		}
+	}
+
+	/// <summary>
+	/// The body that an EnumerateResponse carries in place of a response when the enumeration ended
+	/// at once. It has no members that a caller reads.
+	/// </summary>
+	[Serializable]
+	[System.Xml.Serialization.XmlRoot(ElementName = "EnumerationEnd",
+									  Namespace   = "http://schemas.xmlsoap.org/ws/2004/09/enumeration")]
+	[DataContract(Name      = EnumerationEnd.DataContractName,
+				  Namespace = EnumerationEnd.DataContractNamespace)]
+	public class EnumerationEnd
+	{
+		public const string DataContractName      = "EnumerationEnd";
+		public const string DataContractNamespace = "http://schemas.xmlsoap.org/ws/2004/09/enumeration";
+
+        public EnumerationEnd()
+		{
+		}
+	}
 }
