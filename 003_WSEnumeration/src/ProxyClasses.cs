@@ -53,6 +53,7 @@ namespace WSEnumeration
 
     namespace Faults
     {
+        [Serializable]
         public class UnsupportedExpirationTypeException : FaultException
         {
             public UnsupportedExpirationTypeException() : base("unsupported expiration type", FaultCode.CreateSenderFaultCode("UnsupportedExpirationType", "http://schemas.xmlsoap.org/ws/2004/09/enumeration/Fault"), "http://schemas.xmlsoap.org/ws/2004/09/enumeration/Fault") { }

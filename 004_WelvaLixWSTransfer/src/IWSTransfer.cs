@@ -120,4 +120,145 @@ namespace WelvaLix.WSTransfer
 		/// <param name="resourceIdentifier">WS+A headers for resource</param>
 		void Delete(MessageHeaders resourceIdentifier);
 	}
+
+	/// <summary>
+	/// Create <em>Request</em>
+	/// </summary>
+	[MessageContract(IsWrapped = false)]
+	public class CreateRequest
+	{
+		/// <summary>
+		/// The initial value of the new resource, converted to an XmlElement as GetResponse does.
+		/// </summary>
+		private XmlElement _resource;
+		[MessageBodyMember]
+		[XmlAnyElement]
+		public object Resource
+		{
+			get { return _resource; }
+			set { _resource = Convert.ObjectToXml(value); }
+		}
+		public CreateRequest() { this.Resource = null; }
+		public CreateRequest(object resource) { this.Resource = resource; }
+	}
+
+	/// <summary>
+	/// Create <em>Response</em>
+	/// </summary>
+	[MessageContract(IsWrapped = false)]
+	public class CreateResponse
+	{
+		/// <summary>
+		/// The new resource's endpoint reference: its Address and its ReferenceParameters, each the
+		/// element of an address header. It is written out here because Mono's EndpointAddress10
+		/// leaves the reference parameters out; a client hands them on as a request's Identifier.
+		/// </summary>
+		private XmlElement _resourceCreated;
+		[MessageBodyMember]
+		[XmlAnyElement]
+		public object ResourceCreated
+		{
+			get { return _resourceCreated; }
+			set { _resourceCreated = Convert.ObjectToXml(value); }
+		}
+		public CreateResponse() { this.ResourceCreated = null; }
+		public CreateResponse(EndpointAddress resourceCreated)
+		{
+			XmlDocument document = new XmlDocument();
+			XmlElement epr = document.CreateElement("ResourceCreated", "http://schemas.xmlsoap.org/ws/2004/09/transfer");
+			epr.AppendChild(document.CreateElement("Address", "http://www.w3.org/2005/08/addressing")).InnerText = resourceCreated.Uri.AbsoluteUri;
+			XmlNode parameters = epr.AppendChild(document.CreateElement("ReferenceParameters", "http://www.w3.org/2005/08/addressing"));
+			foreach (AddressHeader header in resourceCreated.Headers)
+				parameters.AppendChild(document.ReadNode(header.GetAddressHeaderReader()));
+			this.ResourceCreated = epr;
+		}
+	}
+
+	/// <summary>
+	/// Put <em>Request</em>
+	/// </summary>
+	[MessageContract(IsWrapped = false)]
+	public class PutRequest
+	{
+		private XmlElement _identifier = null;
+		[MessageHeader]
+		[XmlAnyElement]
+		public object Identifier
+		{
+			get { return _identifier; }
+			set { _identifier = Convert.ObjectToXmlAnyElement(value); }
+		}
+		private XmlElement _resource;
+		[MessageBodyMember]
+		[XmlAnyElement]
+		public object Resource
+		{
+			get { return _resource; }
+			set { _resource = Convert.ObjectToXml(value); }
+		}
+		public PutRequest() { this.Resource = null; }
+		public PutRequest(object identifier, object resource) { this.Identifier = identifier; this.Resource = resource; }
+	}
+
+	/// <summary>
+	/// Put <em>Response</em>
+	/// </summary>
+	[MessageContract(IsWrapped = false)]
+	public class PutResponse
+	{
+		/// <summary>
+		/// The response has no members, so the reply message body is empty.
+		/// </summary>
+		public PutResponse() { }
+	}
+
+	/// <summary>
+	/// WS-Transfer factory: creates resources.
+	/// </summary>
+	[ServiceContract(Namespace = "http://schemas.xmlsoap.org/ws/2004/09/transfer")]
+	public interface IWSTransferFactory
+	{
+		[OperationContract(
+			ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/transfer/CreateResponse",
+			Action = "http://schemas.xmlsoap.org/ws/2004/09/transfer/Create"
+		)]
+		[XmlSerializerFormat]
+		CreateResponse Create(CreateRequest request);
+	}
+
+	/// <summary>
+	/// WS-Transfer operations on one resource, sent to the address that Create returned.
+	/// </summary>
+	[ServiceContract(Namespace = "http://schemas.xmlsoap.org/ws/2004/09/transfer")]
+	public interface IWSTransferOperation
+	{
+		[OperationContract(
+			ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/transfer/GetResponse",
+			Action = "http://schemas.xmlsoap.org/ws/2004/09/transfer/Get"
+		)]
+		[XmlSerializerFormat]
+		GetResponse Get(GetRequest request);
+
+		[OperationContract(
+			ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/transfer/PutResponse",
+			Action = "http://schemas.xmlsoap.org/ws/2004/09/transfer/Put"
+		)]
+		[XmlSerializerFormat]
+		PutResponse Put(PutRequest request);
+
+		[OperationContract(
+			ReplyAction = "http://schemas.xmlsoap.org/ws/2004/09/transfer/DeleteResponse",
+			Action = "http://schemas.xmlsoap.org/ws/2004/09/transfer/Delete"
+		)]
+		[XmlSerializerFormat]
+		DeleteResponse Delete(DeleteRequest request);
+	}
+
+	/// <summary>
+	/// WS-Transfer at one endpoint: the factory and the operations on its resources.
+	/// </summary>
+	[ServiceContract(Namespace = "http://schemas.xmlsoap.org/ws/2004/09/transfer")]
+	public interface IWSTransfer : IWSTransferFactory, IWSTransferOperation
+	{
+	}
 }

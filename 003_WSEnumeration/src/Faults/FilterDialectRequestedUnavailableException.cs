@@ -6,6 +6,7 @@ using System.ServiceModel;
 
 namespace WSEnumeration.Faults
 {
+	[System.Serializable]
 	public class FilterDialectRequestedUnavailableException : FaultException
 	{
 		public FilterDialectRequestedUnavailableException()

@@ -7,6 +7,7 @@ using System.ServiceModel;
 
 namespace WSEnumeration.Faults
 {
+	[System.Serializable]
 	public class InvalidExpirationTimeException : FaultException
 	{
 		public InvalidExpirationTimeException()

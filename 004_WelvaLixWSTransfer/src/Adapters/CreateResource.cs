@@ -266,15 +266,23 @@ namespace WelvaLix.WSTransfer.Adapters
 			reader.ReadStartElement("CreateResource", "http://www.welvalix.example/schemas/sb/2005/06/servicebus");
 			while (reader.NodeType != XmlNodeType.EndElement) 
 			{
-				// Each pass expects a ResourceDescriptor element followed by a Resource element in
-				// that order. If the content is not a ResourceDescriptor, the "as" cast leaves the
-				// property null instead of throwing.
-				this.ResourceDescriptor = reader.ReadElementContentAsObject("ResourceDescriptor", "http://www.welvalix.example/schemas/sb/2005/06/servicebus") as ResourceDescriptor;
-				this.Resource = reader.ReadElementContentAsObject("Resource", "http://www.welvalix.example/schemas/sb/2005/06/servicebus");
+				// Each pass reads one child, either of which WriteXml may leave out: a
+				// ResourceDescriptor element is read back by the XmlSerializer that wrote it, and the
+				// Resource element's content is kept as the XML it was written as.
+				if (reader.IsStartElement("ResourceDescriptor", "http://www.welvalix.example/schemas/sb/2005/06/servicebus"))
+					this.ResourceDescriptor = new XmlSerializer(typeof(ResourceDescriptor)).Deserialize(reader) as ResourceDescriptor;
+				else
+				{
+					reader.ReadStartElement("Resource", "http://www.welvalix.example/schemas/sb/2005/06/servicebus");
+					this.Resource = new XmlDocument().ReadNode(reader);
+					reader.MoveToContent();
+					reader.ReadEndElement();
+				}
 				// MoveToContent skips whitespace and comments, so the loop test sees the closing
 				// CreateResource tag.
 				reader.MoveToContent();
 			}
+			reader.ReadEndElement();
 		}
 	
 		/// <summary>

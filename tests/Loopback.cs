@@ -1,0 +1,21 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+
+namespace Tests
+{
+	static class Loopback
+	{
+		/// <summary>
+		/// An address on this machine at a port that nothing listens on.
+		/// </summary>
+		public static Uri Address(string path)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return new Uri("http://localhost:" + port + "/" + path);
+		}
+	}
+}
