@@ -1,6 +1,10 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using Xunit;
+
+// Mono's configuration system is not safe for services hosted at the same time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {

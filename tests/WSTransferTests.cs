@@ -16,7 +16,7 @@ namespace Tests
 	/// <summary>
 	/// xxxService hosted on a loopback port and called as the example calls it.
 	/// </summary>
-	public class WSTransferTests : IDisposable
+	public class WSTransferTests
 	{
 		private const string Transfer   = "http://schemas.xmlsoap.org/ws/2004/09/transfer";
 		private const string Addressing = "http://www.w3.org/2005/08/addressing";
@@ -42,53 +42,49 @@ namespace Tests
 			public void Validate(ServiceEndpoint endpoint) { }
 		}
 
-		private readonly Uri              _address = Loopback.Address("xxxService");
-		private readonly BasicHttpBinding _binding = new BasicHttpBinding();
-		private readonly Probe            _probe   = new Probe();
-		private readonly ServiceHost      _host;
-
-		public WSTransferTests()
-		{
-			_host = new ServiceHost(typeof(xxxService), _address);
-			_host.AddServiceEndpoint(typeof(IWSTransfer), _binding, "").Behaviors.Add(_probe);
-			_host.Open();
-		}
-
-		public void Dispose()
-		{
-			_host.Abort();
-		}
-
 		[Fact]
 		public void CreateGivesAnAddressWithANewIdThatGetPutAndDeleteCarryBack()
 		{
-			IWSTransferFactory factory = new ChannelFactory<IWSTransferFactory>(_binding, new EndpointAddress(_address)).CreateChannel();
-			XmlElement         created = (XmlElement)factory.Create(new CreateRequest("first value")).ResourceCreated;
-			XmlElement         other   = (XmlElement)factory.Create(new CreateRequest("other value")).ResourceCreated;
+			Uri              address = Loopback.Address("xxxService");
+			BasicHttpBinding binding = new BasicHttpBinding();
+			Probe            probe   = new Probe();
+			ServiceHost      host    = new ServiceHost(typeof(xxxService), address);
+			host.AddServiceEndpoint(typeof(IWSTransfer), binding, "").Behaviors.Add(probe);
+			host.Open();
+			try
+			{
+				IWSTransferFactory factory = new ChannelFactory<IWSTransferFactory>(binding, new EndpointAddress(address)).CreateChannel();
+				XmlElement         created = (XmlElement)factory.Create(new CreateRequest("first value")).ResourceCreated;
+				XmlElement         other   = (XmlElement)factory.Create(new CreateRequest("other value")).ResourceCreated;
 
-			Assert.Equal(_address, new Uri(created["Address", Addressing].InnerText));
-			XmlElement identifier = (XmlElement)created["ReferenceParameters", Addressing].FirstChild;
-			string     id         = identifier["Id", ResourceDescriptor.DataContractNamespace].InnerText;
-			Assert.StartsWith("urn:uuid:", id);
-			Assert.NotEqual(id, other["ReferenceParameters", Addressing].FirstChild["Id", ResourceDescriptor.DataContractNamespace].InnerText);
+				Assert.Equal(address, new Uri(created["Address", Addressing].InnerText));
+				XmlElement identifier = (XmlElement)created["ReferenceParameters", Addressing].FirstChild;
+				string     id         = identifier["Id", ResourceDescriptor.DataContractNamespace].InnerText;
+				Assert.StartsWith("urn:uuid:", id);
+				Assert.NotEqual(id, other["ReferenceParameters", Addressing].FirstChild["Id", ResourceDescriptor.DataContractNamespace].InnerText);
 
-			EndpointAddress resource = new EndpointAddress(created["Address", Addressing].InnerText);
-			// Get's empty answer can't be read by Mono's typed channels: it goes as a plain message.
-			IChannelFactory<IRequestChannel> channels = _binding.BuildChannelFactory<IRequestChannel>();
-			channels.Open();
-			IRequestChannel channel = channels.CreateChannel(resource);
-			channel.Open();
-			Message         get     = Message.CreateMessage(_binding.MessageVersion, Transfer + "/Get");
-			get.Headers.Add(MessageHeader.CreateHeader("Identifier", Transfer, identifier));
-			Assert.True(channel.Request(get).IsEmpty);
-			channels.Abort();
+				EndpointAddress resource = new EndpointAddress(created["Address", Addressing].InnerText);
+				// Get's empty answer can't be read by Mono's typed channels: it goes as a plain message.
+				IChannelFactory<IRequestChannel> channels = binding.BuildChannelFactory<IRequestChannel>();
+				channels.Open();
+				IRequestChannel channel = channels.CreateChannel(resource);
+				channel.Open();
+				Message         get     = Message.CreateMessage(binding.MessageVersion, Transfer + "/Get");
+				get.Headers.Add(MessageHeader.CreateHeader("Identifier", Transfer, identifier));
+				Assert.True(channel.Request(get).IsEmpty);
+				channels.Abort();
 
-			IWSTransferOperation operation = new ChannelFactory<IWSTransferOperation>(_binding, resource).CreateChannel();
-			operation.Put(new PutRequest(identifier, "second value"));
-			operation.Delete(new DeleteRequest(identifier));
-			operation.Delete(new DeleteRequest());
+				IWSTransferOperation operation = new ChannelFactory<IWSTransferOperation>(binding, resource).CreateChannel();
+				operation.Put(new PutRequest(identifier, "second value"));
+				operation.Delete(new DeleteRequest(identifier));
+				operation.Delete(new DeleteRequest());
 
-			Assert.Equal(new[] { null, null, id, id, id, null }, _probe.Ids);
+				Assert.Equal(new[] { null, null, id, id, id, null }, probe.Ids);
+			}
+			finally
+			{
+				host.Abort();
+			}
 		}
 
 		[Fact]
