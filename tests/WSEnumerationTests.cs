@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Threading.Tasks;
+using System.Xml;
 using WSEnumeration;
 using WSEnumeration.DataContract;
 using WSEnumeration.Descriptors.FileSystem;
@@ -84,10 +86,28 @@ namespace Tests
 			Assert.Equal(new[] { "a.txt", "bb.txt", "c.log", "sub" }, all.Select(d => d.Name));
 			Assert.Equal(new[] { ItemType.File, ItemType.File, ItemType.File, ItemType.Dir }, all.Select(d => d.Type).ToArray());
 			Assert.Equal(6, all[1].Size);
+			Assert.Equal(File.GetLastWriteTime(Path.Combine(_folder, "bb.txt")), all[1].LastWriteTime);
 			Assert.Equal(".log", all[2].Extension);
 			Assert.All(all, d => Assert.Equal(new DirectoryInfo(_folder).FullName, d.Root));
 
 			Faults("invalid enumeration context", () => Pull(response.EnumerationContext, 1));
+
+			// An empty folder's one Pull has no entries and is the end.
+			ItemDescriptorCollection<FileInfoDescriptor> none = Pull(Enumerate(Path.Combine(_folder, "sub"), null).EnumerationContext, 1);
+			Assert.Empty(none);
+			Assert.True(none.EndOfSequence);
+		}
+
+		[Fact]
+		public async Task APullResponseBodyIsReadToItsEndPastAnElementItDoesNotKnow()
+		{
+			var       read    = new WSEnumeration.DataContract.PullResponse();
+			XmlReader reader  = XmlReader.Create(new StringReader("<Body><EnumerationContext>c</EnumerationContext><EndOfSequence/></Body>"));
+			reader.ReadStartElement("Body");
+			Task      reading = Task.Run(() => read.ReadXml(reader));
+			Assert.Same(reading, await Task.WhenAny(reading, Task.Delay(10000)));
+			Assert.Equal("c", read.EnumerationContext);
+			reader.ReadEndElement();
 		}
 
 		[Fact]

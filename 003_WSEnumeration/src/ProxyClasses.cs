@@ -117,6 +117,9 @@ namespace WSEnumeration
                 if (e.Filter != null)
                     this._filter = String.Copy(e.Filter);
 
+                if (e.Dialect != null)
+                    this._dialect = String.Copy(e.Dialect);
+
                 this._expires = e.Expires;
             }
         }
@@ -281,15 +284,16 @@ namespace WSEnumeration
                         if (reader.HasAttributes) while (reader.MoveToNextAttribute()) if (reader.LocalName == "Type") itemsType = reader.Value;
                         reader.MoveToElement();
 
-                        if (reader.IsEmptyElement) { reader.Skip(); return; }
+                        if (reader.IsEmptyElement && String.IsNullOrEmpty(itemsType)) { reader.Skip(); return; }
                         if (String.IsNullOrEmpty(itemsType)) throw new ArgumentNullException("Element Items, attribute Type is empty.");
 
-                        Type t = Type.GetType("WSEnumeration.ItemDescriptorCollection`1[[" + itemsType + "]]");
+                        Type t = typeof(ItemDescriptorCollection<>).Assembly.GetType(itemsType);
                         if (t == null) throw new ArgumentException("Attempt to create type from value of //Items/@Type failure.");
 
-                        Items = Activator.CreateInstance(t) as System.Xml.Serialization.IXmlSerializable;
+                        Items = Activator.CreateInstance(typeof(ItemDescriptorCollection<>).MakeGenericType(t)) as System.Xml.Serialization.IXmlSerializable;
                         Items.ReadXml(reader);
                     }
+                    else if (reader.NodeType != System.Xml.XmlNodeType.EndElement) reader.Skip();
                     reader.MoveToContent();
                 }
             }

@@ -5,6 +5,7 @@
  * constructor lets ItemDescriptorCollection build an entry straight from a positioned reader.
  */
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
@@ -89,10 +90,10 @@ namespace WSEnumeration.Descriptors.FileSystem
 						Extension = reader.Value;
 					if(reader.LocalName == "Root")
 						Root = reader.Value;
-					// DateTime.Parse uses the current culture, the same one WriteXml's
-					// LastWriteTime.ToString() uses, and it throws on text it cannot parse.
+					// DateTime.Parse reads the invariant round-trip text that WriteXml writes and
+					// keeps its kind; it throws on text it cannot parse.
 					if(reader.LocalName == "LastWriteTime")
-						LastWriteTime = DateTime.Parse(reader.Value);
+						LastWriteTime = DateTime.Parse(reader.Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 					if(reader.LocalName == "Type")
 					{
 						try
@@ -180,7 +181,7 @@ namespace WSEnumeration.Descriptors.FileSystem
 				writer.WriteAttributeString("Extension", Extension);
 			if(!String.IsNullOrEmpty(Root))
 				writer.WriteAttributeString("Root", Root);
-			writer.WriteAttributeString("LastWriteTime", LastWriteTime.ToString());
+			writer.WriteAttributeString("LastWriteTime", LastWriteTime.ToString("o", CultureInfo.InvariantCulture));
 			writer.WriteAttributeString("Type", Enum.GetName(typeof(ItemType), Type));
 
 			// End the element.
