@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// xxxService hosted on a loopback port and called as the example calls it.
+	/// WSTransferService hosted on a loopback port and called as the example calls it.
 	/// </summary>
 	public class WSTransferTests
 	{
@@ -22,7 +22,7 @@ namespace Tests
 		private const string Addressing = "http://www.w3.org/2005/08/addressing";
 
 		/// <summary>
-		/// Reads each request's descriptor from its headers as xxxService does, beside it.
+		/// Reads each request's descriptor from its headers as WSTransferService does, beside it.
 		/// </summary>
 		private class Probe : WSTransferAdapterBase<ResourceDescriptor>, IEndpointBehavior, IDispatchMessageInspector
 		{
@@ -45,10 +45,10 @@ namespace Tests
 		[Fact]
 		public void CreateGivesAnAddressWithANewIdThatGetPutAndDeleteCarryBack()
 		{
-			Uri              address = Loopback.Address("xxxService");
+			Uri              address = Loopback.Address("WSTransfer");
 			BasicHttpBinding binding = new BasicHttpBinding();
 			Probe            probe   = new Probe();
-			ServiceHost      host    = new ServiceHost(typeof(xxxService), address);
+			ServiceHost      host    = new ServiceHost(typeof(WSTransferService), address);
 			host.AddServiceEndpoint(typeof(IWSTransfer), binding, "").Behaviors.Add(probe);
 			host.Open();
 			try

@@ -1,7 +1,7 @@
 /*
- * Does a host's part for xxxService: hosts it on a loopback address (the first argument, if any),
- * calls Create, then Get, Put and Delete on the address that Create returned, and prints what came
- * back.
+ * Does a host's part for WSTransferService: hosts it on a loopback address (the first argument,
+ * if any), calls Create, then Get, Put and Delete on the address that Create returned, and prints
+ * what came back.
  */
 using System;
 using System.ServiceModel;
@@ -17,9 +17,9 @@ namespace WSTransferExample
 	{
 		static void Main(string[] args)
 		{
-			Uri              address = new Uri(args.Length > 0 ? args[0] : "http://localhost:8732/xxxService");
+			Uri              address = new Uri(args.Length > 0 ? args[0] : "http://localhost:8732/WSTransfer");
 			BasicHttpBinding binding = new BasicHttpBinding();
-			using (ServiceHost host = new ServiceHost(typeof(xxxService), address))
+			using (ServiceHost host = new ServiceHost(typeof(WSTransferService), address))
 			{
 				host.AddServiceEndpoint(typeof(IWSTransfer), binding, "");
 				host.Open();

@@ -6,7 +6,7 @@ namespace WelvaLix.WSTransfer.Services
 	/// <summary>
 	/// WSTransfer "factory" service using Adapters.ResourceDescriptor adapter.
 	/// </summary>
-	public class xxxService : WSTransferAdapterBase<WelvaLix.WSTransfer.Adapters.ResourceDescriptor>, IWSTransfer, IWSTransferFactory, IWSTransferOperation
+	public class WSTransferService : WSTransferAdapterBase<WelvaLix.WSTransfer.Adapters.ResourceDescriptor>, IWSTransfer, IWSTransferFactory, IWSTransferOperation
 	{
 		/// <summary>
 		/// Create new resource
