@@ -8,7 +8,7 @@ namespace WSEnumeration
     public interface IWSEnumerationAdapter
     {
         void Enumerate(string uri, string expires, string filter, string dialect, out string context);
-        void Pull(string context, int? maxTime, int? maxElements, int? maxCharacrets, out object items);
+        void Pull(string context, int? maxTime, int? maxElements, int? maxCharacters, out object items);
         void Renew(string context, string expiresIn, out DateTime? expiresOut);
         void GetStatus(string context, out DateTime? expiresOut);
         void Release(string context);

@@ -55,7 +55,7 @@ namespace WSEnumeration.Adapters
 		/// Hands out the next maxElements items, at least one; maxTime and maxCharacters are not
 		/// heeded.
 		/// </summary>
-		public void Pull( string context, int? maxTime, int? maxElements, int? maxCharacrets, out object items )
+		public void Pull( string context, int? maxTime, int? maxElements, int? maxCharacters, out object items )
 		{
 			EnumerationDescriptor ed         = Find( context );
 			var                   collection = new ItemDescriptorCollection<FileInfoDescriptor>();
