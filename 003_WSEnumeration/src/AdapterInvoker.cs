@@ -60,7 +60,6 @@ namespace WSEnumeration
 
 		Object IOperationInvoker.Invoke( object instance, object[] inputs, out object[] outputs )
 		{
-			String     className        = (String) _parameters[ "name" ];
 			// The service instance must expose a public read-write property named Adapter. Without
 			// one, GetProperty returns null and the next line throws NullReferenceException.
 			PropertyInfo metaPropType   = instance.GetType().GetProperty( "Adapter" );
@@ -73,10 +72,7 @@ namespace WSEnumeration
 				// so each instance gets one creation at most.
 				metaPropType.SetValue( instance, Activator.CreateInstance( AdapterType, Parameters ), null );
 			}
-			Object o = innerOperationInvoker.Invoke( instance, inputs, out outputs );
-			
-			// We're done.
-			return ( o );
+			return innerOperationInvoker.Invoke( instance, inputs, out outputs );
 		}
 		IAsyncResult IOperationInvoker.InvokeBegin( object instance, object[] inputs, AsyncCallback callback, object state )
 		{

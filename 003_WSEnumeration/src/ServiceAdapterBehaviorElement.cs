@@ -31,9 +31,7 @@ namespace WSEnumeration
 			// A missing or blank name gives a null type, and Type.GetType returns null for a name
 			// it cannot resolve. In both cases the invoker never creates an adapter.
 			Type      type        = ( typeName != null && typeName.Trim().Length > 0 ) ? Type.GetType( typeName ) : null;
-			var       result      = new WSEnumeration.AdapterAttribute( type, _unrecognizedAttributes);
-
-			return ( result );
+			return new WSEnumeration.AdapterAttribute( type, _unrecognizedAttributes);
 		}
 
 		public override void CopyFrom( ServiceModelExtensionElement from )

@@ -35,10 +35,9 @@ namespace WelvaLix.WSTransfer.Services
 			object resource = null;
 
 			// Build resource descriptor from incoming SOAP Message
-			OperationContext oc = OperationContext.Current;
 			// OperationContext.Current is only set while a WCF operation is running, so this
 			// method must run inside a service call.
-			MessageHeaders h = oc.IncomingMessageHeaders;
+			MessageHeaders h = OperationContext.Current.IncomingMessageHeaders;
 			// The descriptor is rebuilt from the message headers rather than taken from the
 			// request body.
 			WelvaLix.WSTransfer.Adapters.ResourceDescriptor rd = base.GetResourceIdentifier(h);
@@ -57,8 +56,7 @@ namespace WelvaLix.WSTransfer.Services
 			object resource = request.Resource;
 			
 			// Build resource descriptor from incoming SOAP Message
-			OperationContext oc = OperationContext.Current;
-			MessageHeaders h = oc.IncomingMessageHeaders;
+			MessageHeaders h = OperationContext.Current.IncomingMessageHeaders;
 			// The request body gives the new value and the headers name the target resource.
 			WelvaLix.WSTransfer.Adapters.ResourceDescriptor rd = base.GetResourceIdentifier(h);
 			
@@ -73,8 +71,7 @@ namespace WelvaLix.WSTransfer.Services
 		public DeleteResponse Delete(DeleteRequest request)
 		{
 			// Build resource descriptor from incoming SOAP Message
-			OperationContext oc = OperationContext.Current;
-			MessageHeaders h = oc.IncomingMessageHeaders;
+			MessageHeaders h = OperationContext.Current.IncomingMessageHeaders;
 			WelvaLix.WSTransfer.Adapters.ResourceDescriptor rd = base.GetResourceIdentifier(h);
 			return new DeleteResponse();
 		}
